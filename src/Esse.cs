@@ -1,0 +1,150 @@
+using UnityEngine;
+
+/// <summary>
+/// Ground obstacle built like DoorPit: scale, collider and height live on the "Main" child.
+/// </summary>
+public class Esse : BlockBase, IBlock
+{
+	private GameObject goMain;
+	public Transform MainTransform;
+	public Vector3 position;
+	private GameObject Drawings;
+	private bool On;
+	/// <summary>
+	/// A missing "Main" child or a Main without a Collider2D makes Awake throw.
+	/// </summary>
+	void Awake()
+	{
+		SetBasics ();
+		goMain = transform.Find("Main").gameObject;
+		MainTransform = goMain.transform;
+		this.selfColl = goMain.GetComponent<Collider2D>();
+	}
+	/// <summary>
+	/// Main's local scale takes width and height, and the touch count resumes from blockState.
+	/// </summary>
+	public void Initialize(float width, float height, int blockState){
+		this.LoadComponents ();
+		
+		this.goMain.transform.localScale = new Vector2 (width,height);
+		this.numberOfTouched = blockState;
+	}
+	public void SetPos(float x, float y){
+		position = transform.position = new Vector2 (x, y);
+		// Main's centre goes to floorposition + localScale.y/200, e.g. height 400 gives floor + 2,
+		// so the floor must be set beforehand.
+		goMain.transform.position = new Vector2 (goMain.transform.position.x, floorposition+goMain.transform.localScale.y/200f);
+	}
+	public Vector3 GetSize ()
+	{
+		return selfColl.bounds.size;
+	}
+	public GameObject GetGameObject ()
+	{
+		return goMain;
+	}
+	public Transform GetTransform ()
+	{
+		return MainTransform;
+	}
+	/// <summary>
+	/// Each contact increments the count and plays a random sound, with no cooldown.
+	/// </summary>
+	public void touchMe(Collision2D coll){
+		numberOfTouched++;
+		gController.soundManager.PlayRandomSound ();
+	}
+	int IBlock.GetBlockWidth(){
+		return GetBlockWidth ();
+	}
+	
+	Flag IBlock.GetFlag(){
+		return GetFlag ();
+	}
+	float IBlock.GetMoveRange(){
+		return GetMoveRange ();
+	}
+	Vector2 IBlock.GetPosition(){
+		return GetPosition ();
+	}
+	
+	GameObject IBlock.GetRootGO()
+	{
+		return GetRootGO ();
+	}
+	
+	int IBlock.GetTouchCount()
+	{
+		return GetTouchCount ();
+	}
+	
+	void IBlock.SetTouchCount(int touchCountParam)
+	{
+		SetTouchCount (touchCountParam);
+	}
+	
+	Collider2D IBlock.GetCollider()
+	{
+		return GetCollider ();
+	}
+	
+	void IBlock.SetFloorPosition(float fp)
+	{
+		SetFloorPosition (fp);
+	}
+	void IBlock.SetFlag(Flag f)
+	{
+		SetFlag (f);
+	}
+	
+	void IBlock.SetType(string type)
+	{
+		SetType (type);
+	}
+	
+	string IBlock.GetBlockType()
+	{
+		return GetBlockType ();
+	}
+	
+	bool IBlock.GetIsOccurrence()
+	{
+		return GetIsOccurrence ();
+	}
+	
+	bool IBlock.GetTouched()
+	{
+		return GetTouched ();
+	}
+	
+	void IBlock.SetTouched(bool isTouched)
+	{
+		SetTouched (isTouched);
+	}
+	void IBlock.SetIsOccurrence(bool isOcc)
+	{
+		SetIsOccurrence (isOcc);
+	}
+
+	void IBlock.SetMaxHeight (float y)
+	{
+		SetMaxHeight (y);
+	}
+
+	void IBlock.SetBlockWidth (int bWidth)
+	{
+		SetBlockWidth (bWidth);
+	}
+	void IBlock.SetMovementRange(float range){
+		SetMovementRange (range);
+	}
+	void IBlock.SetRotationSpeed(float rotateSpeed)
+	{
+		SetRotationSpeed (rotateSpeed);
+	}
+	void IBlock.IncTouchCount()
+	{
+		IncTouchCount ();
+	}
+	
+}

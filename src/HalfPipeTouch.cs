@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class HalfPipeTouch : MonoBehaviour
+{
+    private HalfPipe HalfPipeSR;
+
+    private void Start()
+    {
+        HalfPipeSR = transform.root.GetComponent<HalfPipe>();
+    }
+
+    /// <summary>
+    /// Passes its own object, not the collider that hit it, so HalfPipe can tell which triangle was
+    /// struck.
+    /// </summary>
+    private void OnCollisionEnter2D(Collision2D coll)
+    {
+        HalfPipeSR.Triangles(gameObject);
+    }
+}

@@ -1,0 +1,202 @@
+using UnityEngine;
+
+public class RedDown : BlockBase, IBlock
+{
+
+    GameObject goMain;
+    public Transform MainTransform;
+
+    public Vector3 position;
+    GameObject Drawings;
+    bool On;
+    GameObject LeftEye;
+    GameObject RightEye;
+    Animator animator;
+
+
+
+
+
+
+
+    void Awake()
+    {
+        SetBasics();
+
+        goMain = transform.Find("Main").gameObject;
+        MainTransform = goMain.transform;
+
+        selfColl = goMain.GetComponent<Collider2D>();
+        LeftEye = transform.Find("Main/Eye1").gameObject;
+        RightEye = transform.Find("Main/Eye2").gameObject;
+
+        animator = goMain.GetComponent<Animator>();
+
+    }
+
+    public void Initialize(float width, float height, int blockState)
+    {
+        LoadComponents();
+
+        goMain.transform.localScale = new Vector2(width, height);
+
+
+
+
+
+        numberOfTouched = blockState;
+        animator.Play("RedDown", -1, Random.Range(0f, 1f));
+
+
+    }
+
+    public void SetPos(float x, float y)
+    {
+
+        transform.position = position = new Vector2(x, y);
+
+        goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200); ;
+
+        LeftEye.transform.localScale = new Vector2(LeftEye.transform.localScale.x, LeftEye.transform.localScale.x * (goMain.transform.localScale.x / goMain.transform.localScale.y));
+        RightEye.transform.localScale = new Vector2(RightEye.transform.localScale.x, RightEye.transform.localScale.x * (goMain.transform.localScale.x / goMain.transform.localScale.y));
+
+
+    }
+
+    public Vector3 GetSize()
+    {
+        return (selfColl.bounds.size);
+    }
+
+    public GameObject GetGameObject()
+    {
+
+        return goMain;
+    }
+
+    public Transform GetTransform()
+    {
+
+        return MainTransform;
+    }
+
+    public void touchMe(Collision2D coll)
+    {
+        numberOfTouched++;
+        gController.soundManager.PlayRandomSound();
+    }
+
+    #region IBlock implementation
+
+    int IBlock.GetBlockWidth()
+    {
+        return GetBlockWidth();
+    }
+
+    Flag IBlock.GetFlag()
+    {
+        return GetFlag();
+    }
+
+    float IBlock.GetMoveRange()
+    {
+        return GetMoveRange();
+    }
+
+    Vector2 IBlock.GetPosition()
+    {
+        return GetPosition();
+    }
+
+    UnityEngine.GameObject IBlock.GetRootGO()
+    {
+        return GetRootGO();
+    }
+
+    int IBlock.GetTouchCount()
+    {
+        return GetTouchCount();
+    }
+
+    void IBlock.SetTouchCount(int touchCountParam)
+    {
+        SetTouchCount(touchCountParam);
+    }
+
+    Collider2D IBlock.GetCollider()
+    {
+        return GetCollider();
+    }
+
+    void IBlock.SetFloorPosition(float fp)
+    {
+        SetFloorPosition(fp);
+    }
+
+    void IBlock.SetFlag(Flag f)
+    {
+        SetFlag(f);
+    }
+
+    void IBlock.SetType(string type)
+    {
+        SetType(type);
+    }
+
+    string IBlock.GetBlockType()
+    {
+        return GetBlockType();
+    }
+
+    bool IBlock.GetIsOccurrence()
+    {
+        return GetIsOccurrence();
+    }
+
+    bool IBlock.GetTouched()
+    {
+        return GetTouched();
+    }
+
+    void IBlock.SetTouched(bool isTouched)
+    {
+        SetTouched(isTouched);
+    }
+
+    void IBlock.SetIsOccurrence(bool isOcc)
+    {
+        SetIsOccurrence(isOcc);
+    }
+
+    void IBlock.SetMaxHeight(float y)
+    {
+        SetMaxHeight(y);
+    }
+
+    void IBlock.SetBlockWidth(int bWidth)
+    {
+        SetBlockWidth(bWidth);
+    }
+
+    void IBlock.SetMovementRange(float range)
+    {
+        SetMovementRange(range);
+    }
+
+    void IBlock.SetRotationSpeed(float rotateSpeed)
+    {
+        SetRotationSpeed(rotateSpeed);
+    }
+
+    void IBlock.IncTouchCount()
+    {
+        IncTouchCount();
+    }
+
+
+
+
+
+    #endregion
+
+}

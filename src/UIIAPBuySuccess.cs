@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class UIIAPBuySuccess : MonoBehaviour {
+	
+	private GameController gc;
+	
+	private GameObject rateButtonGo;
+	private GameObject text;
+	
+	void Awake(){
+		gc = GameObject.Find ("GameController").GetComponent<GameController> ();
+	}
+
+	void LoadTexts(){
+		transform.GetChild (0).GetComponent<UnityEngine.UI.Text> ().text = gc.GetText ("iap_buy_success_1");
+	}	
+	
+	// Use this for initialization
+	void Start () {
+		LoadTexts ();
+		
+		gameObject.SetActive (false);
+	}
+	
+	public bool isEnabled(){
+		return gameObject.activeSelf;
+	}
+	
+	public void Show(){
+		gameObject.SetActive (true);
+		Invoke ("Hide", 5);
+	}
+	public void Hide(){
+		gameObject.SetActive (false);
+	}
+}
