@@ -1,0 +1,3 @@
+public interface IUIBasic {
+	void Hide();
+}

@@ -1,0 +1,1 @@
+public delegate void ShowBackPauseEndCallback(string productId);
