@@ -271,8 +271,8 @@ public class GameController : MonoBehaviour {
   }
 
   public void LoadTutorialPrefs(){
-    tutorial.birdControlDone = PlayerPrefs.HasKey("tuto_birdControlDone");
-    tutorial.powerFlameDone = PlayerPrefs.HasKey("tuto_powerFlameDone");
+    tutorial.birdControlDone = PlayerPrefs.GetInt("tuto_birdControlDone", 0) == 1;
+    tutorial.powerFlameDone = PlayerPrefs.GetInt("tuto_powerFlameDone", 0) == 1;
   }
 
   public void SaveTutorialPrefs() {
