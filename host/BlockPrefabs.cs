@@ -53,6 +53,7 @@ namespace Host
         static GameObject Root<T>(string name) where T : Component
         {
             var p = Engine.Prefab(name);
+            p.SetActive(false); // as in the pool: a clone wakes when it is first taken out, in the game scene
             p.AddComponent<T>();
             return p;
         }
@@ -112,7 +113,9 @@ namespace Host
             With<SpriteRenderer>(main);
             Child(p, "Drawings");
             var window = Child(p, "WindowBlock");
-            With<WindowGlow>(Child(window, "Glow"));
+            var glow = Child(window, "Glow");
+            With<Animator>(glow);
+            With<WindowGlow>(glow);
             Child(p, "Canvas");
             return p;
         }

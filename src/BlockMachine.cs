@@ -203,7 +203,6 @@ public class BlockMachine : MonoBehaviour {
 
 	Flag AttachFlag(IBlock block, int level) {
 		Flag f = gc.blockPool.GetFlagLink().GetComponent<Flag>();
-		f.sunGo = sun.gameObject;
 		// SetParent divides the scale by the parent's, so the flag starts at the parent's scale.
 		f.transform.localScale = block.GetGameObject().transform.localScale;
 		f.SetParent(block);

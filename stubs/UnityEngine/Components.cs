@@ -221,7 +221,7 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         Color startColor = Color.white, endColor = Color.white;
-        Vector3[] points = new Vector3[0];
+        Vector3[] points = new Vector3[2];
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
         public void SetVertexCount(int count) => Array.Resize(ref points, Math.Max(0, count));
         public void SetPosition(int index, Vector3 position) => points[index] = position;

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -10,6 +11,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static List<GameObject> live = new List<GameObject>();
+        public static IEnumerable<GameObject> Objects => live.ToArray().Where(go => go); // every live object, active or not
         internal static List<Object> toDestroy = new List<Object>();
         static List<Coroutine> coroutines = new List<Coroutine>();
         static List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
