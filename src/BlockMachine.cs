@@ -55,10 +55,12 @@ public class BlockMachine : MonoBehaviour {
 
 	/// <summary>
 	/// Starts the current level at the sun: a start block under it (lit flag from level 1 on), then
-	/// the window ahead is filled.
+	/// the window ahead is filled. SetLastLevelStory keeps a level drawn past the story's end for
+	/// the retries at the last checkpoint, and updates the flag counter.
 	/// </summary>
 	public void Reset() {
 		currentLvlInfo = (LevelInfo)gc.GetStory();
+		gc.SetLastLevelStory();
 		int level = gc.GetCurrentLevel();
 
 		IBlock start = Spawn("Block", startBlockWidth, startBlockHeight, level > 0 ? 8 : 0, 0f);
@@ -92,6 +94,7 @@ public class BlockMachine : MonoBehaviour {
 
 		gc.ResetToNextLevel();
 		currentLvlInfo = (LevelInfo)gc.GetStory();
+		gc.SetLastLevelStory();
 		gc.SetEnvironment();
 
 		cursor = right + blockGap;
@@ -220,38 +223,26 @@ public class BlockMachine : MonoBehaviour {
 
 	// Each table is first laid once in order, so every entry shows up, then drawn by chance.
 	LevelRandoms PickBlock() {
-		LevelRandoms[] table = currentLvlInfo.blocks;
-		if (blockPass < table.Length) {
-			return table[blockPass++];
-		}
-		float total = 0f;
-		foreach (LevelRandoms lr in table) {
-			total += lr.chance;
-		}
-		float r = Random.Range(0f, total);
-		foreach (LevelRandoms lr in table) {
-			r -= lr.chance;
-			if (r <= 0f) {
-				return lr;
-			}
-		}
-		return table[table.Length - 1];
+		return Pick(currentLvlInfo.blocks, ref blockPass, lr => lr.chance);
 	}
 
 	LevelFloatingRandoms PickFloating() {
-		LevelFloatingRandoms[] table = currentLvlInfo.floatings;
-		if (floatingPass < table.Length) {
-			return table[floatingPass++];
+		return Pick(currentLvlInfo.floatings, ref floatingPass, lf => lf.chance);
+	}
+
+	T Pick<T>(T[] table, ref int pass, System.Func<T, float> chance) {
+		if (pass < table.Length) {
+			return table[pass++];
 		}
 		float total = 0f;
-		foreach (LevelFloatingRandoms lf in table) {
-			total += lf.chance;
+		foreach (T entry in table) {
+			total += chance(entry);
 		}
 		float r = Random.Range(0f, total);
-		foreach (LevelFloatingRandoms lf in table) {
-			r -= lf.chance;
+		foreach (T entry in table) {
+			r -= chance(entry);
 			if (r <= 0f) {
-				return lf;
+				return entry;
 			}
 		}
 		return table[table.Length - 1];

@@ -64,6 +64,9 @@ public sealed class GameRun : IDisposable
         return go.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(go, new object[] { t });
     }
 
+    /// <summary>A type of the loaded game or engine, for GetComponent on objects found by hand.</summary>
+    public Type Type(string name) => context.Assemblies.Select(a => a.GetType(name)).First(x => x != null);
+
     public int PrefInt(string key) => (int)Static("UnityEngine.PlayerPrefs", "GetInt", key);
 
     public List<string> Errors => ((IEnumerable<string>)Static("UnityEngine.Engine", "Errors")).ToList();
