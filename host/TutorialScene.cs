@@ -20,6 +20,7 @@ namespace Host
             { "FirstLight", "Checkpoint lit! You will start again from here. Tap to continue." },
             { "FirstDeath", "The sun went out: block sides and dark blocks are deadly. Tap to try again." },
             { "PowerFlame", "Hold with two fingers for the power flame. Tap to continue." },
+            { "BirdControl", "Light cubes fill the bird's fuel: press the bird button to steer the sun while it lasts. Tap to continue." },
         };
 
         public static GameObject Build(Transform canvas)

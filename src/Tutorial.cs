@@ -106,9 +106,15 @@ public class Tutorial : MonoBehaviour
 		ShowLater("FirstLight");
 	}
 
+	// GameController asks at each launch (the game's controls); the sun asks in flight at its first
+	// fuel (the bird's), and marks that hint done at once: it waits its turn rather than be refused.
 	public void ShowControls (bool force)
 	{
-		ShowOnce("Controls", force);
+		if (gc.gameon) {
+			ShowLater("BirdControl");
+		} else {
+			ShowOnce("Controls", force);
+		}
 	}
 
 	public void ShowCheckpoints (bool force)
