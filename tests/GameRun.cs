@@ -67,6 +67,11 @@ public sealed class GameRun : IDisposable
     /// <summary>A type of the loaded game or engine, for GetComponent on objects found by hand.</summary>
     public Type Type(string name) => context.Assemblies.Select(a => a.GetType(name)).First(x => x != null);
 
+    /// <summary>Calls a public static of the tests' own code loaded beside this run's game, where it sees the
+    /// same engine and services (test code that stands for a paid store).</summary>
+    public object TestCode(string type, string member, params object[] args) =>
+        context.LoadFromAssemblyName(new AssemblyName("Tests")).GetType(type).GetMethod(member).Invoke(null, args);
+
     public int PrefInt(string key) => (int)Static("UnityEngine.PlayerPrefs", "GetInt", key);
 
     public List<string> Errors => ((IEnumerable<string>)Static("UnityEngine.Engine", "Errors")).ToList();
@@ -85,7 +90,7 @@ public sealed class GameRun : IDisposable
         protected override Assembly Load(AssemblyName name)
         {
             string path = Path.Combine(dir, name.Name + ".dll");
-            return name.Name is "Host" or "Game" or "Stubs" ? LoadFromAssemblyPath(path) : null;
+            return name.Name is "Host" or "Game" or "Stubs" or "Tests" ? LoadFromAssemblyPath(path) : null;
         }
     }
 }
