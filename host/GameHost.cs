@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -135,7 +134,8 @@ namespace Host
             float x = sunCollider.bounds.center.x;
 
             GameObject ahead = null, under = null;
-            foreach (var go in Scenes.Objects())
+            float aheadX = float.MaxValue;
+            foreach (var go in Engine.Objects)
             {
                 var col = go.activeInHierarchy && Scenes.Matches(go, name) ? ColliderOf(go) : null;
                 if (col == null)
@@ -143,8 +143,11 @@ namespace Host
                 var b = col.bounds;
                 if (b.center.x > x + 0.01f)
                 {
-                    if (ahead == null || b.center.x < ColliderOf(ahead).bounds.center.x)
+                    if (b.center.x < aheadX)
+                    {
                         ahead = go;
+                        aheadX = b.center.x;
+                    }
                 }
                 else if (under == null && Mathf.Abs(b.center.x - x) <= b.extents.x)
                     under = go;

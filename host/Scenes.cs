@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -274,8 +273,6 @@ namespace Host
 
         // ---- finding objects for the commands ----
 
-        public static IEnumerable<GameObject> Objects() => Engine.Objects;
-
         // "/A/B" from a root, "A/B" or "B" anywhere; a name also matches its "(Clone)".
         public static bool Matches(GameObject go, string path)
         {
@@ -290,7 +287,7 @@ namespace Host
         // An active object first, else an inactive one.
         public static GameObject FindAny(string path)
         {
-            return GameObject.Find(path) ?? Objects().FirstOrDefault(go => Matches(go, path));
+            return GameObject.Find(path) ?? Engine.Objects.FirstOrDefault(go => Matches(go, path));
         }
     }
 }

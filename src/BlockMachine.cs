@@ -64,10 +64,8 @@ public class BlockMachine : MonoBehaviour {
 		int level = gc.GetCurrentLevel();
 
 		IBlock start = Spawn("Block", startBlockWidth, startBlockHeight, level > 0 ? 8 : 0, 0f);
-		float w = Mathf.Abs(start.GetSize().x);
-		cursor = sun.position.x - w / 2f;
-		Place(start, cursor + w / 2f, w);
-		cursor += w + blockGap;
+		cursor = sun.position.x - Mathf.Abs(start.GetSize().x) / 2f;
+		cursor += Place(start) + blockGap;
 
 		if (level > 0) {
 			Flag f = AttachFlag(start, level);
@@ -149,8 +147,7 @@ public class BlockMachine : MonoBehaviour {
 	void PlaceNext() {
 		if (gc.IsCheckPoint()) {
 			IBlock flagBlock = Spawn("Block", flagBlockWidth, flagBlockHeight, 7, 0f);
-			float fw = Mathf.Abs(flagBlock.GetSize().x);
-			Place(flagBlock, cursor + fw / 2f, fw);
+			float fw = Place(flagBlock);
 			AttachFlag(flagBlock, gc.GetCurrentLevel() + 1);
 			Advance(fw + blockGap);
 			gc.SetNewCheckPoint();
@@ -167,8 +164,7 @@ public class BlockMachine : MonoBehaviour {
 
 		LevelRandoms lr = PickBlock();
 		IBlock ib = Spawn(lr.type, Random.Range(lr.minWidth, lr.maxWidth), Random.Range(lr.minHeight, lr.maxHeight), lr.blockState, lr.moveRange);
-		float w = Mathf.Abs(ib.GetSize().x);
-		Place(ib, cursor + w / 2f, w);
+		float w = Place(ib);
 		((BlockBase)ib).AddChildItem(null);
 		Advance(w + blockGap);
 	}
@@ -193,10 +189,13 @@ public class BlockMachine : MonoBehaviour {
 		return ib;
 	}
 
-	// Ground blocks: y is the centre's height above the floor (RedBlock adds the floor itself).
-	void Place(IBlock ib, float x, float width) {
-		ib.SetPos(x, ib.GetSize().y / 2f);
-		placed.Add(new PlacedBlock { block = (BlockBase)ib, right = x + width / 2f });
+	// A ground block from the cursor on; y is the centre's height above the floor (RedBlock adds the
+	// floor itself). Returns its width.
+	float Place(IBlock ib) {
+		float width = Mathf.Abs(ib.GetSize().x);
+		ib.SetPos(cursor + width / 2f, ib.GetSize().y / 2f);
+		placed.Add(new PlacedBlock { block = (BlockBase)ib, right = cursor + width });
+		return width;
 	}
 
 	void Advance(float dist) {

@@ -159,11 +159,7 @@ public class Sun : MonoBehaviour
 	public void Die ()
 	{
 		alive = false;
-		StopFlame ();
-		StopBigFlame ();
-		if (controlled) {
-			StopControl ();
-		}
+		BeforeSceneSwitch ();
 		gameController.DecLives ();
 		gameController.soundManager.PlayDie ();
 	}
@@ -322,24 +318,22 @@ public class Sun : MonoBehaviour
 
 	public Vector3 GetAvgPos ()
 	{
-		if (sampleCount == 0) {
-			return transform.position;
-		}
-		Vector3 sum = new Vector3 ();
-		for (int i = 0; i < sampleCount; i++) {
-			sum += posSamples [i];
-		}
-		return sum / sampleCount;
+		return Average (posSamples, transform.position);
 	}
 
 	public Vector2 GetAvgVel ()
 	{
+		return Average (velSamples, rb.velocity);
+	}
+
+	Vector3 Average (Vector3[] samples, Vector3 none)
+	{
 		if (sampleCount == 0) {
-			return rb.velocity;
+			return none;
 		}
 		Vector3 sum = new Vector3 ();
 		for (int i = 0; i < sampleCount; i++) {
-			sum += velSamples [i];
+			sum += samples [i];
 		}
 		return sum / sampleCount;
 	}
