@@ -23,13 +23,23 @@ public sealed class GameRun : IDisposable
 
     public GameRun(string prefs = null, params string[] args)
     {
-        Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+        Prefs = prefs ?? NewPrefsPath();
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Prefs);
         context = new Context(Path.GetDirectoryName(typeof(GameRun).Assembly.Location));
         host = context.LoadFromAssemblyName(new AssemblyName("Host")).GetType("Host.GameHost");
         savedOut = Console.Out;
         Console.SetOut(output);
         host.GetMethod("Start").Invoke(null, new object[] { args });
+    }
+
+    static string NewPrefsPath() => Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+
+    /// <summary>A prefs file as an earlier session leaves it, an entry each: "i FlagCount 2" (int), "f ..." (float), "s ..." (string).</summary>
+    public static string Saved(params string[] entries)
+    {
+        string path = NewPrefsPath();
+        File.WriteAllLines(path, entries.Select(e => string.Join('\t', e.Split(' ', 3))));
+        return path;
     }
 
     /// <summary>Runs host commands and returns what they printed.</summary>

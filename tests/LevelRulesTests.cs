@@ -10,7 +10,7 @@ public class LevelRulesTests
     [Fact]
     public void TheStoryLaysEveryPooledTypeAndOnlyThoseOneLevelPerEntry()
     {
-        using var game = new GameRun(Saved("FlagCount=1", "TargetLevel=1"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1"));
         game.Run("wait 3");
         var pooled = ((IEnumerable<string>)game.Component("BlockPool", "BlockPool").poolLinks.Keys).OrderBy(t => t);
         var story = ((object[])game.Static("GameStory", "gameStoryFull")).Cast<dynamic>().ToList();
@@ -28,7 +28,7 @@ public class LevelRulesTests
     [InlineData(9, 9, "LastLevelStoryId", -1)]   // first time there: drawn, then kept
     public void PastTheStoryALevelIsDrawnOnceAndKeptForRetries(int flags, int target, string key, int saved)
     {
-        using var game = new GameRun(Saved("FlagCount=" + flags, "TargetLevel=" + target, key + "=" + saved));
+        using var game = new GameRun(GameRun.Saved("i FlagCount " + flags, "i TargetLevel " + target, "i " + key + " " + saved));
         game.Run("wait 3", "tap");
         var gc = game.Component("GameController", "GameController");
         int story = gc.GetCurrentStory();
@@ -42,7 +42,7 @@ public class LevelRulesTests
     [Fact]
     public void AReplayedCheckpointKeepsTheFlagCountAndAFlagWithoutAGhostDoesNotCount()
     {
-        using var game = new GameRun(Saved("FlagCount=3", "TargetLevel=1"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 3", "i TargetLevel 1"));
         game.Run("wait 3", "tap", "hit Block", "hit Flag", "wait 6");
         Assert.Equal(2, game.PrefInt("TargetLevel"));
         Assert.Equal(3, game.PrefInt("FlagCount"));
@@ -56,7 +56,7 @@ public class LevelRulesTests
     [Fact]
     public void ACheckpointComesAfterTheLevelsOwnLength()
     {
-        using var game = new GameRun(Saved("FlagCount=2", "TargetLevel=2")); // level 2: 8 km, level 3: 10 km
+        using var game = new GameRun(GameRun.Saved("i FlagCount 2", "i TargetLevel 2")); // level 2: 8 km, level 3: 10 km
         game.Run("wait 3", "tap");
         float first = Clones(game, "Flag").Where(f => FlagText(game, f) == "3").Min(f => (float)f.transform.position.x);
         Assert.InRange(first, 80f, 100f);
@@ -71,7 +71,7 @@ public class LevelRulesTests
     [InlineData(9, 1)] // the tenth, but already rated
     public void TheRateWindowWaitsForEveryTenthFlagUntilRated(int flagsBefore, int rated)
     {
-        using var game = new GameRun(Saved("FlagCount=1", "TargetLevel=1", "flagTouchedCount=" + flagsBefore, "rateDone=" + rated));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1", "i flagTouchedCount " + flagsBefore, "i rateDone " + rated));
         game.Run("wait 3", "tap", "hit Block", "hit Flag", "wait 9");
         Assert.Contains("(hidden)", game.Run("text /CanvasRate/Panel/TextRate"));
     }
@@ -79,7 +79,7 @@ public class LevelRulesTests
     [Fact]
     public void OnlyADeadlyContactKillsAndASunIsLostOnce()
     {
-        using var game = new GameRun(Saved("FlagCount=5", "TargetLevel=5"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 5", "i TargetLevel 5"));
         game.Run("wait 3", "tap", "hit Block");
         Assert.True(game.Component("CircleSun", "Sun").alive); // on top of a solid block
 
@@ -90,7 +90,7 @@ public class LevelRulesTests
     [Fact]
     public void ARestartClearsFuelAndTheWaitingBackAndControlNeedsFuel()
     {
-        using var game = new GameRun(Saved("FlagCount=5", "TargetLevel=5"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 5", "i TargetLevel 5"));
         game.Run("wait 3", "tap", "hit LightCube", "hit Back", "hit Back", "hit Block side", "wait 10");
         var sun = game.Component("CircleSun", "Sun");
 

@@ -1,20 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Xunit;
 
 /// <summary>Jobs 3 to 8 of JOBS.md, each played through the host's commands.</summary>
 public class PlayTests
 {
-    /// <summary>A prefs file holding these saved ints ("FlagCount=2"), as an earlier session leaves it.</summary>
-    internal static string Saved(params string[] ints)
-    {
-        string path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-        File.WriteAllLines(path, ints.Select(kv => "i\t" + kv.Replace('=', '\t')));
-        return path;
-    }
-
     /// <summary>The live objects the level generator took out of the pool under this type.</summary>
     internal static List<dynamic> Clones(GameRun game, string type = "") =>
         ((IEnumerable<object>)game.Static("UnityEngine.Engine", "Objects")).Cast<dynamic>()
@@ -26,7 +17,7 @@ public class PlayTests
     [Fact]
     public void TapLaunchesTheSunButNotWhileTheMenuIsOpen()
     {
-        using var game = new GameRun(Saved("FlagCount=1", "TargetLevel=1"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1"));
         game.Run("wait 3", "click FlagButton", "tap");
         var gc = game.Component("GameController", "GameController");
         var sun = game.Component("CircleSun", "Sun");
@@ -42,7 +33,7 @@ public class PlayTests
     [Fact]
     public void BouncesAreCountedBlocksReactAndGhostsArePoints()
     {
-        using var game = new GameRun(Saved("FlagCount=1", "TargetLevel=1"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1"));
         game.Run("wait 3", "tap", "hit Block", "hit Bank"); // the first Block ahead is black, with a ghost
 
         Assert.Contains("Points: \"1\" (shown)", game.Run("text Points"));
@@ -56,7 +47,7 @@ public class PlayTests
     [Fact]
     public void LevelsAreLaidAheadWithAFlagAndRecycledBehind()
     {
-        using var game = new GameRun(Saved("FlagCount=2", "TargetLevel=2"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 2", "i TargetLevel 2"));
         game.Run("wait 3", "tap");
         var bm = game.Component("BlockMachine", "BlockMachine");
         var ambiance = game.Component("GameController", "AmbianceController");
@@ -79,7 +70,7 @@ public class PlayTests
     [Fact]
     public void ACheckpointIsSavedCountedAndTheNextLevelComes()
     {
-        using var game = new GameRun(Saved("FlagCount=1", "TargetLevel=1", "flagTouchedCount=9"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1", "i flagTouchedCount 9"));
         game.Run("wait 3", "tap", "hit Block");
         Assert.Contains("Analytics event ActivateCheckpoint: Level number=2", game.Run("hit Flag", "wait 6"));
 
@@ -99,7 +90,7 @@ public class PlayTests
     [Fact]
     public void PowersShowOnTheSunTheirButtonsAndSounds()
     {
-        using var game = new GameRun(Saved("FlagCount=5", "TargetLevel=5")); // feathers, backs and light cubes
+        using var game = new GameRun(GameRun.Saved("i FlagCount 5", "i TargetLevel 5")); // feathers, backs and light cubes
         game.Run("wait 3", "tap", "hit Feather");
         var sun = game.Component("CircleSun", "Sun");
         var sounds = game.Component("AudioPlayer", "AudioManage");
@@ -131,7 +122,7 @@ public class PlayTests
     [Fact]
     public void DyingCostsASunAndRestartsAtTheSavedCheckpoint()
     {
-        using var game = new GameRun(Saved("FlagCount=2", "TargetLevel=2"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 2", "i TargetLevel 2"));
         game.Run("wait 3", "tap", "hit Block", "hit Block side", "wait 10");
         var sun = game.Component("CircleSun", "Sun");
 

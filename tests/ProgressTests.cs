@@ -6,25 +6,6 @@ using Xunit;
 /// <summary>Jobs 9, 11, 12, 13 and 14: suns that come back, the options menu and what is kept between runs.</summary>
 public class ProgressTests
 {
-    // The prefs file that an earlier run left: key, value pairs (int, float or string); a TimeSpan for
-    // "lastPlayTs" means that long before the game's own clock now.
-    internal static string Saved(params object[] keyValues)
-    {
-        using var earlier = new GameRun();
-        earlier.Run("wait 3", "pause");
-        for (int i = 0; i < keyValues.Length; i += 2)
-        {
-            object v = keyValues[i + 1];
-            if (v is TimeSpan ago)
-                v = (double.Parse((string)earlier.Static("UnityEngine.PlayerPrefs", "GetString", "lastPlayTs", ""))
-                    - ago.TotalSeconds).ToString("R");
-            string set = v is int ? "SetInt" : v is float ? "SetFloat" : "SetString";
-            earlier.Static("UnityEngine.PlayerPrefs", set, keyValues[i], v);
-        }
-        earlier.Static("UnityEngine.PlayerPrefs", "Save");
-        return earlier.Prefs;
-    }
-
     static float Countdown(GameRun game) => game.Component("GameController", "GameController").lifeRestoreTimeCurrent;
     static float Time(GameRun game) => (float)game.Static("UnityEngine.Time", "timeScale");
     static bool Shown(GameRun game, string path) => game.Run("text " + path).Contains("(shown)");
@@ -50,7 +31,7 @@ public class ProgressTests
     [Fact]
     public void SunsComeBackWithTimeAndAreSavedAndReadBack()
     {
-        using var game = new GameRun(Saved("lives", 1, "lifeRestoreTimeCurrent", 10f, "TargetLevel", 0));
+        using var game = new GameRun(GameRun.Saved("i lives 1", "f lifeRestoreTimeCurrent 10", "i TargetLevel 0"));
         game.Run("wait 3");
         Assert.Contains("\"1/3\"", game.Run("text Suns"));
         game.Run("wait 9");
@@ -76,8 +57,14 @@ public class ProgressTests
     [InlineData(5000, "3/3", 500f)]  // many: capped at the maximum
     public void TimeAwayGivesSunsAtTheStart(int awaySeconds, string suns, float countdown)
     {
-        using var game = new GameRun(Saved("lives", 1, "lifeRestoreTimeCurrent", 100f,
-            "lastPlayTs", TimeSpan.FromSeconds(awaySeconds)));
+        string now;   // the game's own clock, as a session that went to the background now saved it
+        using (var earlier = new GameRun())
+        {
+            earlier.Run("wait 3", "pause");
+            now = (string)earlier.Static("UnityEngine.PlayerPrefs", "GetString", "lastPlayTs", "");
+        }
+        using var game = new GameRun(GameRun.Saved("i lives 1", "f lifeRestoreTimeCurrent 100",
+            "s lastPlayTs " + (double.Parse(now) - awaySeconds).ToString("R")));
         game.Run("wait 3");
         Assert.Contains("\"" + suns + "\"", game.Run("text Suns"));
         Assert.InRange(Countdown(game), countdown - 4, countdown + 1);
@@ -86,7 +73,7 @@ public class ProgressTests
     [Fact]
     public void TimeInTheBackgroundGivesSunsOnResume()
     {
-        using var game = new GameRun(Saved("lives", 1, "lifeRestoreTimeCurrent", 300f));
+        using var game = new GameRun(GameRun.Saved("i lives 1", "f lifeRestoreTimeCurrent 300"));
         game.Run("wait 3", "pause");
         float left = Countdown(game);
         object gc = game.Component("GameController", "GameController");
@@ -116,7 +103,7 @@ public class ProgressTests
     [Fact]
     public void TheChosenCheckpointIsSavedAndTheGameReloadsThere()
     {
-        using var game = new GameRun(Saved("FlagCount", 2, "TargetLevel", 2));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 2", "i TargetLevel 2"));
         game.Run("wait 4", "click FlagButton");
         Assert.Contains("\"2\"", game.Run("text CheckpointNumber"));
 
@@ -132,7 +119,7 @@ public class ProgressTests
     [Fact]
     public void TheCheckpointChoiceStaysWithinZeroAndFlagCount()
     {
-        using var game = new GameRun(Saved("FlagCount", 2, "TargetLevel", 5));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 2", "i TargetLevel 5"));
         game.Run("wait 4");
         Assert.Equal(2, game.PrefInt("TargetLevel"));
         game.Run("click FlagButton", "click Replay/ButtonRight");
@@ -160,8 +147,9 @@ public class ProgressTests
     [Fact]
     public void DeletingProgressionKeepsPurchasesLivesAndAudio()
     {
-        using var game = new GameRun(Saved("FlagCount", 3, "TargetLevel", 3, "rateDone", 1, "flagTouchedCount", 3,
-            "tuto_powerFlameDone", 1, "BlockTouchCount", 40, "iapPurchasedLevels", 2, "lives", 2, "MusicOff", 2));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 3", "i TargetLevel 3", "i rateDone 1", "i flagTouchedCount 3",
+            "i tuto_powerFlameDone 1", "i BlockTouchCount 40", "i iapPurchasedLevels 2", "i lives 2", "i MusicOff 2",
+            "f lifeRestoreTimeCurrent 600"));
         game.Run("wait 4", "click FlagButton", "click DeleteProg");
         foreach (string key in new[] { "FlagCount", "TargetLevel", "rateDone", "flagTouchedCount", "tuto_powerFlameDone", "BlockTouchCount" })
             Assert.False((bool)game.Static("UnityEngine.PlayerPrefs", "HasKey", key), key);

@@ -16,14 +16,6 @@ using Xunit;
 /// <summary>Jobs 2, 10 and 16 to 20 of JOBS.md: language, videos, scores, rating, shop, links and telemetry.</summary>
 public class ServiceTests
 {
-    /// <summary>A prefs file as an earlier session leaves it: "i lives 0", "f lifeRestoreTimeCurrent 600".</summary>
-    static string Prefs(params string[] entries)
-    {
-        string path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-        File.WriteAllLines(path, entries.Select(e => e.Replace(' ', '\t')));
-        return path;
-    }
-
     static readonly string[] AtCheckpoint1 = { "i FlagCount 1", "i TargetLevel 1" };
     static readonly string[] OutOfSuns = { "i FlagCount 1", "i TargetLevel 1", "i lives 0", "f lifeRestoreTimeCurrent 600" };
 
@@ -56,7 +48,7 @@ public class ServiceTests
     [Fact]
     public void OutOfSunsAVideoGivesASunAndClosesTheWindow()
     {
-        using var game = new GameRun(Prefs(OutOfSuns));
+        using var game = new GameRun(GameRun.Saved(OutOfSuns));
         game.Run("wait 4"); // the fade-in over, the window pauses the game
         Assert.Contains("\"You are out of suns! Watch a short video to get +1 sun.\" (shown)", game.Run("text /Canvas/VideoPubNoChoiceIAP/Text"));
         Assert.Equal(0f, TimeScale(game));
@@ -76,7 +68,7 @@ public class ServiceTests
     [Fact]
     public void WithoutAVideoTheWindowSaysSoUntilOneIsFetched()
     {
-        using var game = new GameRun(Prefs(OutOfSuns));
+        using var game = new GameRun(GameRun.Saved(OutOfSuns));
         game.Run("wait 3");
         // no network: the ad service has nothing to show
         dynamic fetched = game.Type("Heyzap.HZIncentivizedAd").GetField("fetched", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -96,7 +88,7 @@ public class ServiceTests
     [Fact]
     public void ClosingTheShopWhileOutOfSunsBringsTheVideoWindowBack()
     {
-        using var game = new GameRun(Prefs(OutOfSuns));
+        using var game = new GameRun(GameRun.Saved(OutOfSuns));
         game.Run("wait 3", "click /Canvas/VideoPubNoChoiceIAP/Shop");
         Assert.Contains("(hidden)", game.Run("text /Canvas/VideoPubNoChoiceIAP/Text"));
         Assert.Contains("TextIAP1: \"10 suns: USD $1.99\" (shown)", game.Run("text /Canvas/WorldIAP/IAP1/TextIAP1"));
@@ -110,7 +102,7 @@ public class ServiceTests
     [Fact]
     public void ScoresAreReportedAtADeathAndShownAndStatsKept()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1.Concat(new[] { "i BlockTouchCount 7", "i Ach25Ghost 1" }).ToArray()));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1.Concat(new[] { "i BlockTouchCount 7", "i Ach25Ghost 1" }).ToArray()));
         game.Run("wait 3", "tap", "hit Block", "hit /StarDust/Floor", "wait 9", "click FlagButton");
 
         string shown = game.Run("click /Canvas/DeleteProgression/LeaderBoards");
@@ -124,7 +116,7 @@ public class ServiceTests
     [Fact]
     public void TheTwentyFifthGhostSetsItsAchievementOnceAndItIsSaved()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1));
         game.Run("wait 3", "tap");
         game.Component("GameController", "GameController").AddPoints(24);
         game.Run("hit Block", "hit Bank"); // the first Block ahead is black, with a ghost: the 25th
@@ -139,7 +131,7 @@ public class ServiceTests
     [Fact]
     public void TheRateWindowOpensTheMarketAndStopsTheReminders()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1.Append("i flagTouchedCount 9").ToArray()));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1.Append("i flagTouchedCount 9").ToArray()));
         game.Run("wait 3", "tap", "hit Block", "hit Flag", "wait 9"); // the tenth flag
         Assert.Contains("TextRate: \"Enjoying the game? Please take a moment to rate it!\" (shown)", game.Run("text /CanvasRate/Panel/TextRate"));
         Assert.Equal(0f, TimeScale(game));
@@ -158,7 +150,7 @@ public class ServiceTests
     [InlineData("i flagTouchedCount 9", "i rateDone 1")] // the tenth, but already rated
     public void TheRateWindowComesOnlyAtEveryTenthFlagUntilRated(string touched, string rated)
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1.Append(touched).Append(rated).ToArray()));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1.Append(touched).Append(rated).ToArray()));
         game.Run("wait 3", "tap", "hit Block");
         Assert.Contains("ActivateCheckpoint", game.Run("hit Flag", "wait 9"));
         Assert.Contains("(hidden)", game.Run("text /CanvasRate/Panel/TextRate"));
@@ -168,7 +160,7 @@ public class ServiceTests
     [Fact]
     public void TheAlreadyRatedButtonTurnsTheReminderOffWithoutTheMarket()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1.Append("i flagTouchedCount 9").ToArray()));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1.Append("i flagTouchedCount 9").ToArray()));
         game.Run("wait 3", "tap", "hit Block", "hit Flag", "wait 9");
         Assert.DoesNotContain("market://", game.Run("click /CanvasRate/Panel/Already"));
         Assert.Equal(1, game.PrefInt("rateDone"));
@@ -177,7 +169,7 @@ public class ServiceTests
     [Fact]
     public void TheShopShowsPricesAndAFailedPurchaseGrantsNothing()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1));
         game.Run("wait 3", "click /Canvas/IapWorldIcon");
         Assert.Contains("TextIAP1: \"10 suns: USD $1.99\" (shown)", game.Run("text /Canvas/WorldIAP/IAP1/TextIAP1"));
         Assert.Contains("TextIAP5: \"Unlimited suns: USD $6.99\" (shown)", game.Run("text /Canvas/WorldIAP/IAP5/TextIAP5"));
@@ -201,7 +193,7 @@ public class ServiceTests
     [Fact]
     public void OwnedItemsAreAppliedWhenTheStoreAnswers()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1));
         game.Run("wait 3");
         game.TestCode("PaidStore", "Open", "iap.item3 iap.item4");
 
@@ -218,7 +210,7 @@ public class ServiceTests
     [Fact]
     public void AStoreThatOwnsNothingTakesBackSavedPurchases()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1.Concat(new[] { "i iapUserMaxLives 5", "f iapRestoreTime 120", "i iapUnlimitedLives 1" }).ToArray()));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1.Concat(new[] { "i iapUserMaxLives 5", "f iapRestoreTime 120", "i iapUnlimitedLives 1" }).ToArray()));
         game.Run("wait 3"); // the billing stand-in answers: nothing owned
         Assert.Equal(-1, game.PrefInt("iapUserMaxLives"));
         Assert.Equal(-1f, (float)game.Static("UnityEngine.PlayerPrefs", "GetFloat", "iapRestoreTime", 0f));
@@ -230,7 +222,7 @@ public class ServiceTests
     [Fact]
     public void PaidSunsGoOverTheCapButAVideoDoesNot()
     {
-        using var game = new GameRun(Prefs(AtCheckpoint1));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1));
         game.Run("wait 3");
         game.TestCode("PaidStore", "Open", "");
         game.Run("click /Canvas/IapWorldIcon", "click /Canvas/WorldIAP/IAP1", "wait 1");
@@ -249,7 +241,7 @@ public class ServiceTests
     public void TheScreenshotIsWrittenAndQuitEndsTheProgram()
     {
         File.Delete("sunPolisScreenshot.png");
-        using var game = new GameRun(Prefs(AtCheckpoint1));
+        using var game = new GameRun(GameRun.Saved(AtCheckpoint1));
         game.Run("wait 3");
         // both clients have an empty Android social link: its button stays hidden
         Assert.Contains("no active object at /Canvas/SocialDORSALIO", game.Run("click /Canvas/SocialDORSALIO"));
@@ -298,7 +290,7 @@ public class ServiceTests
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
         try
         {
-            using var game = new GameRun(Prefs(AtCheckpoint1));
+            using var game = new GameRun(GameRun.Saved(AtCheckpoint1));
             game.Run("wait 3"); // the store's start sends "On initialized!", if on
             Thread.Sleep(300);
             Assert.Empty(posted);

@@ -61,7 +61,7 @@ public class TutorialTests
     [InlineData(1, false)]
     public void ThePowerFlameHintIsSavedOnceShown(int saved, bool shows)
     {
-        using var game = new GameRun(ProgressTests.Saved("tuto_powerFlameDone", saved));
+        using var game = new GameRun(GameRun.Saved("i tuto_powerFlameDone " + saved));
         game.Run("wait 3", "tap", "wait 1.2", "tap", "hit Conveyor");
         Assert.Equal(shows, Shown(game, "PowerFlame"));
         Assert.Equal(1, game.PrefInt("tuto_powerFlameDone"));
