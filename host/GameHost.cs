@@ -103,8 +103,18 @@ namespace Host
                 Console.WriteLine("nothing wired to " + path);
             else if (go.GetComponent<Selectable>() != null && !go.GetComponent<Selectable>().interactable)
                 Console.WriteLine(path + " is not interactable");
+            else if (OffScreen(go))
+                Console.WriteLine(path + " is off screen");
             else
                 Engine.SendMessage(go, "Clicked");
+        }
+
+        // Under a canvas the screen's middle is the canvas's origin: past the screen's edge nothing is touched.
+        static bool OffScreen(GameObject go)
+        {
+            var root = go.transform.root;
+            var at = go.transform.position - root.position;
+            return root.name.StartsWith("Canvas") && (Mathf.Abs(at.x) > Screen.width / 2f || Mathf.Abs(at.y) > Screen.height / 2f);
         }
 
         static void ShowText(string path)
@@ -128,6 +138,11 @@ namespace Host
             if (bounce == null || name.Length == 0)
             {
                 Console.WriteLine(bounce == null ? "no sun" : "hit NAME [side]");
+                return;
+            }
+            if (!GameObject.Find("GameController").GetComponent<GameController>().gameon)
+            {
+                Console.WriteLine("the sun waits for a tap");
                 return;
             }
             var sunCollider = bounce.GetComponent<Collider2D>();
