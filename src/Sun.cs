@@ -293,7 +293,7 @@ public class Sun : MonoBehaviour
 	public void CheckBirdControlTutorial ()
 	{
 		Tutorial tutorial = gameController.tutorial;
-		if (tutorial != null && tutorial.birdControlDone == false) {
+		if (tutorial != null && tutorial.isEnabled && tutorial.birdControlDone == false) {
 			tutorial.ShowControls (false);
 			tutorial.birdControlDone = true;
 			gameController.SaveTutorialPrefs ();

@@ -86,6 +86,16 @@ public class TutorialTests
         Assert.False(Shown(game, "BirdControl"));
     }
 
+    // Past checkpoint 0 the tutorial is off: the first fuel leaves the hint for a replay from 0.
+    [Fact]
+    public void TheBirdControlHintIsNotSpentWhileTheTutorialIsOff()
+    {
+        using var game = new GameRun(GameRun.Saved("i FlagCount 5", "i TargetLevel 5"));
+        game.Run("wait 3", "tap", "hit LightCube");
+        Assert.False(game.Component("tutorial", "Tutorial").birdControlDone);
+        Assert.Equal(0, game.PrefInt("tuto_birdControlDone"));
+    }
+
     // The options menu opened over a box closes it; Continu goes back to the running game.
     [Fact]
     public void TheMenuClosesTheBoxThatIsUp()
