@@ -21,16 +21,16 @@ namespace Host
             {
                 Block(), BlockAngle(), Back(), Bank(), BasicBlock(), Simple<BigBlock>("BigBlock"), BlackBlock(),
                 Simple<BlockPine>("BlockPine", "Log"), BlockWater(), Simple<ClimbBlock>("ClimbBlock"), ColoredBlock(),
-                Column(), Conveyor(), DeathBlock(), Simple<Digger>("Digger"), Floating<DisturbingDiamond>("DisturbingDiamond", Dead),
-                Dome(), Simple<DoorPit>("DoorPit"), ElevatorBlock(), Floating<EmptyFlying>("EmptyFlying", Solid),
-                Simple<Esse>("Esse"), Feather(), Floating<FlyingCube>("FlyingCube", Solid), FlyingFace(),
-                WithRootAnimator(Floating<FlyingIceCube>("FlyingIceCube", Solid)), Floating<FlyingSaucer>("FlyingSaucer", Solid),
-                FlyingSquare(), Floating<FlyingWhite>("FlyingWhite", Solid), GlowingBall(), Grid(), HalfPipe(), House1(),
+                Column(), Conveyor(), DeathBlock(), Simple<Digger>("Digger"), Simple<DisturbingDiamond>("DisturbingDiamond", "Main", Dead),
+                Dome(), Simple<DoorPit>("DoorPit"), ElevatorBlock(), Simple<EmptyFlying>("EmptyFlying"),
+                Simple<Esse>("Esse"), Feather(), Simple<FlyingCube>("FlyingCube"), FlyingFace(),
+                WithRootAnimator(Simple<FlyingIceCube>("FlyingIceCube")), Simple<FlyingSaucer>("FlyingSaucer"),
+                FlyingSquare(), Simple<FlyingWhite>("FlyingWhite"), GlowingBall(), Grid(), HalfPipe(), House1(),
                 Simple<JumpBlock>("JumpBlock"), Simple<Lava>("Lava", "Main", Dead), LightBeams(), LightCube(),
                 Simple<LightPalmsBlock>("LightPalmsBlock"), LightSpark(), MountainBlock(), MovingBlock(), MovingWall(),
                 MultiBlock(), Simple<Passage>("Passage"), PiramydBlock(), RedBlock(), RedDown(), Roger(), RotationDoor(),
                 RuffGround(), SawBlock(), WithRootAnimator(Simple<ShiftSquare>("ShiftSquare")), Slope(),
-                WithRootAnimator(Floating<SpeedArrow>("SpeedArrow", 0)), WithRootAnimator(Floating<SpeedArrowUP>("SpeedArrowUP", 0)),
+                WithRootAnimator(Simple<SpeedArrow>("SpeedArrow", "Main", 0)), WithRootAnimator(Simple<SpeedArrowUP>("SpeedArrowUP", "Main", 0)),
                 SqueezBlock(), Simple<WallBlock>("WallBlock"), WallBlock3(), WhiteBlock(),
             };
 
@@ -85,19 +85,11 @@ namespace Host
             return p;
         }
 
-        // A ground block whose code only looks up one collider child.
+        // A block whose code only looks up one collider child (a floating one is sized by SetScale).
         static GameObject Simple<T>(string name, string main = "Main", int layer = Solid) where T : Component
         {
             var p = Root<T>(name);
             Part(p, main, layer);
-            return p;
-        }
-
-        // A floating block: Main with its collider, sized by SetScale.
-        static GameObject Floating<T>(string name, int layer) where T : Component
-        {
-            var p = Root<T>(name);
-            Part(p, "Main", layer);
             return p;
         }
 

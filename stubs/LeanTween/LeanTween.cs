@@ -111,7 +111,7 @@ public static class LeanTween
             () => from = sprite != null ? sprite.color : graphic != null ? graphic.color : to,
             t =>
             {
-                Color c = Lerp(from, to, t);
+                Color c = Color.Lerp(from, to, t);
                 if (sprite != null)
                 {
                     sprite.color = c;
@@ -137,11 +137,6 @@ public static class LeanTween
                     text.color = new Color(c.r, c.g, c.b, from + (to - from) * t);
                 }
             });
-    }
-
-    static Color Lerp(Color a, Color b, float t)
-    {
-        return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
     }
 
     static LTDescr Add(GameObject target, float time, Action begin, Action<float> apply)

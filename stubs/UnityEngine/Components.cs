@@ -64,7 +64,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => bools[name] = value;
         public void SetFloat(string name, float value) => floats[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0f;
     }
 
     public class AudioClip : Object { }
@@ -91,7 +90,6 @@ namespace UnityEngine
         static List<Camera> all = new List<Camera>();
         float? aspectSet;
         internal Camera() { all.Add(this); }
-        internal static void ResetAll() => all = new List<Camera>();
 
         public static Camera main
         {

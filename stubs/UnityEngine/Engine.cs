@@ -40,26 +40,6 @@ namespace UnityEngine
                 foreach (var go in live.ToArray()) Sync(go, false);
         }
 
-        public static void Reset()
-        {
-            foreach (var go in live) MarkDestroyed(go);
-            live = new List<GameObject>();
-            toDestroy = new List<Object>();
-            coroutines = new List<Coroutine>();
-            invokes = new List<(MonoBehaviour, string, double)>();
-            loads = new List<AsyncOperation>();
-            building = 0;
-            fixedAcc = 0;
-            Time.Reset();
-            Input.Reset();
-            Errors.Clear();
-            QuitRequested = false;
-            Camera.ResetAll();
-            Screen.SetResolution(1920, 1080, true);
-            EventSystems.EventSystem.current = null;
-            PlayerPrefs.Reload();
-        }
-
         public static void SetMouseButton(bool down) => Input.pending = down;
 
         public static GameObject Prefab(string name)
@@ -192,12 +172,6 @@ namespace UnityEngine
             if (c.enabledState) { c.enabledState = false; Send(c, "OnDisable"); }
             if (c.awoken) Send(c, "OnDestroy");
             c.destroyed = true;
-        }
-
-        static void MarkDestroyed(GameObject go)
-        {
-            foreach (var c in go.components) c.destroyed = true;
-            go.destroyed = true;
         }
 
         // ---- Find ----

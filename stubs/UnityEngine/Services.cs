@@ -61,15 +61,6 @@ namespace UnityEngine
             timeD += deltaTime;
             realD += dt;
         }
-
-        internal static void Reset()
-        {
-            scale = 1f;
-            timeD = realD = 0;
-            frameCount = 0;
-            deltaTime = unscaledDeltaTime = 0f;
-            fixedDeltaTime = 0.02f;
-        }
     }
 
     public static class Input
@@ -77,7 +68,6 @@ namespace UnityEngine
         internal static bool pending;
         static bool down, wasDown;
         internal static void Advance() { wasDown = down; down = pending; }
-        internal static void Reset() { pending = down = wasDown = false; }
         public static bool GetMouseButton(int button) => button == 0 && down;
         public static bool GetMouseButtonDown(int button) => button == 0 && down && !wasDown;
         public static int touchCount => down ? 1 : 0; // one pointer only
