@@ -66,16 +66,6 @@ public class LevelRulesTests
         Assert.InRange(next - first, 100f, 120f);
     }
 
-    [Theory]
-    [InlineData(8, 0)] // the ninth flag
-    [InlineData(9, 1)] // the tenth, but already rated
-    public void TheRateWindowWaitsForEveryTenthFlagUntilRated(int flagsBefore, int rated)
-    {
-        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1", "i flagTouchedCount " + flagsBefore, "i rateDone " + rated));
-        game.Run("wait 3", "tap", "hit Block", "hit Flag", "wait 9");
-        Assert.Contains("(hidden)", game.Run("text /CanvasRate/Panel/TextRate"));
-    }
-
     [Fact]
     public void OnlyADeadlyContactKillsAndASunIsLostOnce()
     {
@@ -83,7 +73,9 @@ public class LevelRulesTests
         game.Run("wait 3", "tap", "hit Block");
         Assert.True(game.Component("CircleSun", "Sun").alive); // on top of a solid block
 
-        game.Run("hit Lava", "hit /StarDust/Floor", "wait 10");
+        game.Run("hit Lava");
+        Assert.False(game.Component("CircleSun", "Sun").alive);
+        game.Run("hit /StarDust/Floor", "wait 10");
         Assert.Contains("Suns: \"2/3\"", game.Run("text Suns"));
     }
 

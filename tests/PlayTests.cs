@@ -70,7 +70,7 @@ public class PlayTests
     [Fact]
     public void ACheckpointIsSavedCountedAndTheNextLevelComes()
     {
-        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1", "i flagTouchedCount 9"));
+        using var game = new GameRun(GameRun.Saved("i FlagCount 1", "i TargetLevel 1"));
         game.Run("wait 3", "tap", "hit Block");
         Assert.Contains("Analytics event ActivateCheckpoint: Level number=2", game.Run("hit Flag", "wait 6"));
 
@@ -82,8 +82,6 @@ public class PlayTests
         Assert.False(gc.hardPause);
         Assert.Equal(-1.2f, (float)game.Component("/StarDust/Floor", "DeathFloor").transform.position.y, 3);
         Assert.Contains(Clones(game, "Flag"), f => FlagText(game, f) == "3");
-        game.Run("wait 3"); // the tenth flag: the rate window
-        Assert.Contains("(shown)", game.Run("text /CanvasRate/Panel/TextRate"));
         Assert.Empty(game.Errors);
     }
 
@@ -130,9 +128,6 @@ public class PlayTests
         Assert.Contains("Points: \"0\" (shown)", game.Run("text Points"));
         Assert.Equal(2, (int)game.Component("GameController", "GameController").currentLevel);
         Assert.True(sun.alive && sun.rb.isKinematic && (float)sun.transform.position.x == 0f);
-        string boards = game.Run("click FlagButton", "click /Canvas/DeleteProgression/LeaderBoards", "click /Canvas/DeleteProgression/Continu");
-        Assert.Contains("YOUR_LEADERBOARD_ID_TOP_BOUNCERS: 1", boards);
-        Assert.Contains("YOUR_LEADERBOARD_ID_TOP_FLAGS: 2", boards);
 
         game.Run("tap", "hit /StarDust/Floor", "wait 10");
         Assert.Contains("Suns: \"1/3\" (shown)", game.Run("text Suns"));

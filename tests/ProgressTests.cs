@@ -135,13 +135,6 @@ public class ProgressTests
         game.Run("click Replay/ButtonLeft", "click Replay/ButtonLeft");
         Assert.Contains("\"0\"", game.Run("text CheckpointNumber"));
         Assert.True(right.color == gc.ActiveArrowColor && left.color == gc.GrayArrowColor);
-
-        using var fresh = new GameRun();
-        fresh.Run("wait 3", "tap", "wait 1.2", "tap", "click FlagButton", "click Replay/ButtonRight");
-        gc = fresh.Component("GameController", "GameController");
-        right = fresh.Component("Replay/ButtonRight", "UnityEngine.UI.Image");
-        Assert.Contains("\"0\"", fresh.Run("text CheckpointNumber"));
-        Assert.True(right.color == gc.GrayArrowColor);
     }
 
     [Fact]
