@@ -162,6 +162,9 @@ namespace Host
             Button(noChoiceIAP.gameObject, "Shop", () => gc.ShowIAPWorldWindow());
 
             var shop = Obj("WorldIAP", canvas);
+            Label(shop, "Text");
+            Obj("Loading", shop);
+            Obj("Yes", shop);
             string[] items = { Purchaser.kProductIDitem1, Purchaser.kProductIDitem2, Purchaser.kProductIDitem3,
                 Purchaser.kProductIDitem4, Purchaser.kProductIDitem5 };
             for (int i = 0; i < items.Length; i++)

@@ -98,7 +98,7 @@ public class AdsManager : MonoBehaviour {
 	public bool IsAvailable(){
 		// Also true while a show is pending, until the listener or the 8-second timeout clears
 		// showRequested.
-		if((HZInterstitialAd.IsAvailable("Checkpoint") && showInQueue==false)|| showRequested==true){
+		if((HZIncentivizedAd.IsAvailable("Checkpoint") && showInQueue==false)|| showRequested==true){
 			return true;
 		}
 		return false;
@@ -110,7 +110,7 @@ public class AdsManager : MonoBehaviour {
 	}
 	void ShowVideo(){
 		retryCount=1;
-		if (HZInterstitialAd.IsAvailable(lastTag) && showRequested==false) {
+		if (HZIncentivizedAd.IsAvailable(lastTag) && showRequested==false) {
 			
 			if (showRequested==true) {
 				print ("SHOW ALREADY REQUESTED!!!");
@@ -151,11 +151,11 @@ public class AdsManager : MonoBehaviour {
 		}
 	}
 	void OnRefresh(){
-		if (!HZInterstitialAd.IsAvailable ("Checkpoint")) {
+		if (!HZIncentivizedAd.IsAvailable ("Checkpoint")) {
 			retryCount+=0.01f;
 			Fetch ("Checkpoint");
 		}
-		if (!HZInterstitialAd.IsAvailable ("Add_sun")) {
+		if (!HZIncentivizedAd.IsAvailable ("Add_sun")) {
 			retryCount+=.01f;
 			Fetch ("Add_sun");
 		}
@@ -167,7 +167,7 @@ public class AdsManager : MonoBehaviour {
 		HZIncentivizedAd.Fetch (tag);
 	}
 	public bool IsConnected(){
-		if (HZInterstitialAd.IsAvailable ("Add_sun")) {
+		if (HZIncentivizedAd.IsAvailable ("Add_sun")) {
 			return true;
 		}
 		return false;

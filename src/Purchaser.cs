@@ -174,6 +174,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
             {
                 // ... report the product look-up failure situation  
                 Debug.Log("BuyProductID: FAIL. Not purchasing product, either is not found or is not available for purchase");
+                gc.HideBackPause();
             }
         }
         // Otherwise ...
@@ -182,6 +183,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
             // ... report the fact Purchasing has not succeeded initializing yet. Consider waiting longer or 
             // retrying initiailization.
             Debug.Log("BuyProductID FAIL. Not initialized.");
+            gc.HideBackPause();
         }
     }
 

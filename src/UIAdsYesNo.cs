@@ -30,7 +30,7 @@ public class UIAdsYesNo : UIDefaultWindow{
 	
 
 	
-	void CheckStatus(){
+	protected override void CheckStatus(){
 
 		bool isReady = OnStatusChangeCallback ();
 		

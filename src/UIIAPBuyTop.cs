@@ -32,6 +32,9 @@ public class UIIAPBuyTop : MonoBehaviour, UnityEngine.EventSystems.IPointerDownH
 		gameObject.SetActive (true);
 	}
 	public void Hide(){
+		if (gc.GameIsPaused ()) {
+			gc.PauseGame (false);
+		}
 		gameObject.SetActive (false);
 	}
 }

@@ -14,7 +14,8 @@ public class UIIAPWorld : UIDefaultWindow
     protected UnityEngine.UI.Text text3;
     protected UnityEngine.UI.Text text4;
     protected UnityEngine.UI.Text text5;
-    void Awake(){
+    protected override void Awake(){
+		base.Awake ();
 		gameController = GameObject.Find("GameController").GetComponent<GameController>();
 		
 		iap1GO = transform.Find("IAP1").gameObject;
@@ -74,7 +75,7 @@ public class UIIAPWorld : UIDefaultWindow
 		sbyte lives = 1;
 		string text = gameController.GetText ("ads_life_restore_no_net");
 		text = text.Replace ("3", lives.ToString ());
-		text1.text = text;
+		mainText.text = text;
 		base.SetLoading ();
 	}
 	public void SetReady(){ //Call this on status monitoring with status Ready

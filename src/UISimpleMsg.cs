@@ -32,7 +32,7 @@ public class UISimpleMsg : MonoBehaviour {
 	}
 
 	public void WaitAndShow(float delay){
-		Show ();
+		Invoke ("Show", delay);
 	}
 	
 	public void Show(){

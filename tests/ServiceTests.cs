@@ -185,6 +185,12 @@ public class ServiceTests
         Assert.Equal(-1, game.PrefInt("iapUserMaxLives"));
         Assert.Equal(-1, game.PrefInt("iapUnlimitedLives"));
 
+        // a store that has not answered yet: the pause overlay goes away all the same
+        game.Type("Purchaser").GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Assert.Contains("BuyProductID FAIL. Not initialized.", game.Run("click /Canvas/IapWorldIcon", "click /Canvas/WorldIAP/IAP1", "wait 1"));
+        Assert.False(gc.IsInputBlocked());
+        Assert.Equal(1f, TimeScale(game));
+
         game.Run("tap"); // the game goes on
         Assert.True(gc.gameon);
         Assert.Empty(game.Errors);

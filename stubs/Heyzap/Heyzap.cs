@@ -45,6 +45,11 @@ namespace Heyzap
             fetched.Add(tag ?? DefaultTag);
         }
 
+        public static bool IsAvailable(string tag)
+        {
+            return fetched.Contains(tag ?? DefaultTag);
+        }
+
         public static void ShowWithOptions(HZIncentivizedShowOptions showOptions)
         {
             string tag = showOptions == null || showOptions.Tag == null ? DefaultTag : showOptions.Tag;
@@ -63,15 +68,6 @@ namespace Heyzap
             {
                 listener(state, tag);
             }
-        }
-    }
-
-    public static class HZInterstitialAd
-    {
-        // The game asks here about the tags it fetches as incentivized ads.
-        public static bool IsAvailable(string tag)
-        {
-            return HZIncentivizedAd.fetched.Contains(tag ?? HZIncentivizedAd.DefaultTag);
         }
     }
 }
