@@ -411,16 +411,15 @@ public class Block : BlockBase, IBlock {
 	
 	public void ActivateChildItems (bool withPoints) {
 	
-		// Flag bookkeeping runs once per ghost in the list. OnFlagTouched adds a ghost first, so
-		// the list is never empty there.
+		// Flag bookkeeping runs once, however many ghosts are in the list.
+		if (withPoints) {
+			gController.SetLastTouchedFlag (flag);//pass flag object to be used later for flag count and flag arrow sorting			
+			gController.IncFlagCount ();//used for achievements - checking 5 flags in a row in a life (full game play)			
+		}//if				
+		
 		foreach (GameObject go in BlackGhostList) {					
 			BlackGhost gBG = go.GetComponent<BlackGhost>();
 						
-			if (withPoints) {
-				gController.SetLastTouchedFlag (flag);//pass flag object to be used later for flag count and flag arrow sorting			
-				gController.IncFlagCount ();//used for achievements - checking 5 flags in a row in a life (full game play)			
-			}//if				
-			
 			gBG.Onflag(0);			
 		}//foreach
 	

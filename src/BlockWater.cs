@@ -41,6 +41,7 @@ public class BlockWater : BlockBase, IBlock {
 	
 	public void Initialize(float width , float height, int blockState){
 		LoadComponents ();
+		numberOfTouched = blockState;
 		goWater.transform.localScale = new Vector2 (width, height);
 		size = goWater.GetComponent<Collider2D>().bounds.size;
 		// The random 1–10 value is capped at the root's y scale: a root scale of 3 with a roll of

@@ -27,8 +27,8 @@ public class CityBlock : MonoBehaviour {
 
 	public void Initialize(){
 		InitAllChemneys ();
-		// x takes y, so a y flipped in an earlier call carries its sign into x the next time.
-		transform.localScale = new Vector2(transform.localScale.y , transform.localScale.y);
+		// Both take the size of y, so a flip from an earlier call is undone.
+		transform.localScale = new Vector2(Mathf.Abs(transform.localScale.y) , Mathf.Abs(transform.localScale.y));
 		if (Random.Range(0, 2) == 1) {
 			transform.localScale = new Vector2 (transform.localScale.x, transform.localScale.y * -1f);
 		}

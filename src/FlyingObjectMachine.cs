@@ -22,6 +22,7 @@ public class FlyingObjectMachine: MonoBehaviour
 			if (flyingObjects [f].position.x < startPos.x) {
 				flyingObjects [f].Remove ();
 				flyingObjects.RemoveAt (f);
+				f--;
 			}
 		}
 		

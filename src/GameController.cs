@@ -720,9 +720,10 @@ public class GameController : MonoBehaviour {
 
   void RestoreTimeAndLives() {
     float timeCountedFromLastStart = (float)(GetTs() - lastPlayTs) + (lifeRestoreTimeStart - lifeRestoreTimeCurrent);
+    lastPlayTs = GetTs();
 
     float leftOver = Mathf.Round(timeCountedFromLastStart % lifeRestoreTimeStart);
-    sbyte livesFromPreviousLiveLoss = (sbyte)(timeCountedFromLastStart / lifeRestoreTimeStart);
+    sbyte livesFromPreviousLiveLoss = (sbyte)Mathf.Min(timeCountedFromLastStart / lifeRestoreTimeStart, sbyte.MaxValue);
     livesFromPreviousLiveLoss = (sbyte) Mathf.Max(livesFromPreviousLiveLoss, 0);
 
     IncLives(livesFromPreviousLiveLoss, false);
@@ -1131,7 +1132,7 @@ public class GameController : MonoBehaviour {
   public Level GetStory() {
     gameStoryEnded = false;
     for(int i=0;i<GameStory.gameStory.Length;i++){
-      if(currentLevel >= i && currentLevel <= i + GameStory.gameStory[i].levelExtends ){
+      if(currentLevel == i){
         currentStory = i;
         if(currentStory >= GameStory.gameStory.Length){
           print("gamestory is ended");
@@ -1146,12 +1147,12 @@ public class GameController : MonoBehaviour {
     int rndIndex = 0;
     if (IsLastLevel() == true) {
       if(lastLevelStoryId == -1) {
-        rndIndex = UnityEngine.Random.Range(1, GameStory.gameStory.Length);
+        rndIndex = UnityEngine.Random.Range(GameStory.gameStoryFull[0].levelExtends + 1, GameStory.gameStory.Length);
       } else {
         rndIndex = lastLevelStoryId;
       }
     } else if(lastPlayedStoryId == -1) {
-      rndIndex = UnityEngine.Random.Range(1, GameStory.gameStory.Length); //remove first beach level from random
+      rndIndex = UnityEngine.Random.Range(GameStory.gameStoryFull[0].levelExtends + 1, GameStory.gameStory.Length); //remove first beach level from random
       lastPlayedStoryId = rndIndex;
     } else {
       rndIndex = lastPlayedStoryId;

@@ -13,9 +13,11 @@ public class GlowingBallTrigger : MonoBehaviour{
     }
 
     /// <summary>
-    /// Fires for any collider that stays inside, not only the sun.
+    /// Pulls the sun only while the sun's BounceTrigger stays inside.
     /// </summary>
     private void OnTriggerStay2D(Collider2D sun){
-        GlowingBallSC.SunHisIn(sun);
+        if (sun.gameObject.name == "BounceTrigger") {
+            GlowingBallSC.SunHisIn(sun);
+        }
     }
 }

@@ -29,7 +29,7 @@ public static class Helpers {
     /// Reads android.os.Build.MANUFACTURER through JNI, so it only works on Android.
     /// </summary>
     public static string GetManufacturer() {
-        IntPtr buildClass = AndroidJNI.FindClass("android.os.Build");
+        IntPtr buildClass = AndroidJNI.FindClass("android/os/Build");
         IntPtr fieldID = AndroidJNI.GetStaticFieldID(buildClass, "MANUFACTURER", "Ljava/lang/String;");
         string manufacturer = AndroidJNI.GetStaticStringField(buildClass, fieldID);
         return manufacturer;

@@ -113,13 +113,13 @@ public class MainCamera : MonoBehaviour
     {
         if (Time.timeScale == 0) // quand on revient du menu sun Position ne correspond plus
             return;
-        // Far from the ball, the divisor drops by speeddec while it is above fastestspeed, so the
-        // camera closes the gap faster.
+        // Far from the ball, the divisor drops by speeddec, down to fastestspeed, so the camera
+        // closes the gap faster.
         if (Mathf.Abs(sun.transform.position.x - transform.position.x) > maxdist)
         {
             if (speedx > fastestspeed)
             {
-                speedx = speedx - speeddec;
+                speedx = Mathf.Max(speedx - speeddec, fastestspeed);
             }
         }
 
@@ -264,7 +264,7 @@ public class MainCamera : MonoBehaviour
         {
             // Horizontal speed pushes the zoom out. With vx 6 and the defaults, the target is 18,
             // giving 6 while speeding up and 3 while slowing.
-            destSpeedZoom = sunRb.velocity.x * speedZoomFactor;
+            destSpeedZoom = Mathf.Abs(sunRb.velocity.x) * speedZoomFactor;
 
             if (currentSpeedZoom > destSpeedZoom)
                 currentSpeedZoom = destSpeedZoom / speedZoomSmoothnessFactor / speedZoomInSmoothness;

@@ -135,7 +135,7 @@ public class MainCameraNew : MonoBehaviour
         // Max keeps z no farther back than lowerLimits.z.
         targetPos.z = Mathf.Max(zoomMult, lowerLimits.z);
 
-        float frustumHeight = Mathf.Abs(2.0f * zoomMult * Mathf.Tan(Camera.main.fieldOfView * 0.5f * Mathf.Deg2Rad));
+        float frustumHeight = Mathf.Abs(2.0f * targetPos.z * Mathf.Tan(Camera.main.fieldOfView * 0.5f * Mathf.Deg2Rad));
         float lowerBound = lowerLimits.y + frustumHeight / 2;
         // The framing point lies 70 % of the way from lowerLimits to the target.
         Vector3 poi = Vector3.Lerp(lowerLimits, trackTarget, 0.7f);

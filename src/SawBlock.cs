@@ -63,7 +63,7 @@ public class SawBlock : BlockBase, IBlock
         transform.position = position = new Vector2(x, y);
         goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + (goMain.transform.localScale.y) / 200.0f);
         // This runs after Main is placed, so Circle takes Main's new y.
-        Circle.localPosition = new Vector2(Circle.localPosition.x, goMain.transform.position.y);
+        Circle.position = new Vector2(Circle.position.x, goMain.transform.position.y);
     }
 
     public Vector3 GetSize()

@@ -111,9 +111,9 @@ public static class Stats {
 
     public static void Report25House()
     {
-        if (ach25House == 0)
+        if (houseCount == 25 && ach25House == 0)
         {
-            ReportAchievement("25House", System.Convert.ToDouble(houseCount / 25));
+            ReportAchievement("25House", 100d);
             ach25House = 1;
         }
     }

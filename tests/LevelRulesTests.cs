@@ -19,7 +19,7 @@ public class LevelRulesTests
 
         Assert.Equal(pooled, named);
         int skies = game.Component("GameController", "AmbianceController").overMistColors.Length;
-        Assert.All(story, l => Assert.True(l.levelExtends == 0 && l.envId < skies)); // GetStory is exact only so
+        Assert.All(story, l => Assert.True(l.levelExtends == 0 && l.envId < skies));
     }
 
     [Theory]
@@ -64,6 +64,14 @@ public class LevelRulesTests
         game.Run("hit Block", "hit Flag", "wait 6");
         float next = Clones(game, "Flag").Where(f => FlagText(game, f) == "4").Min(f => (float)f.transform.position.x);
         Assert.InRange(next - first, 100f, 120f);
+    }
+
+    [Fact]
+    public void ASawsCircleSitsAtItsMainsHeight()
+    {
+        using var game = new GameRun(GameRun.Saved("i FlagCount 4", "i TargetLevel 4"));
+        game.Run("wait 3", "tap");
+        Assert.All(Clones(game, "SawBlock"), s => Assert.Equal((float)s.transform.Find("Main").position.y, (float)s.transform.Find("Circle").position.y, 3));
     }
 
     [Fact]

@@ -41,6 +41,8 @@ public class PlayTests
         Assert.Equal(2, (int)game.Static("Stats", "blockTouchCount"));
         Assert.Contains(Clones(game, "Bank"), b =>
             (string)b.transform.Find("Drawings").gameObject.GetComponent(game.Type("UnityEngine.Animator")).currentState == "Bank");
+        game.Run("wait 0.1"); // the camera keeps up with the sun, without overshooting it
+        Assert.InRange((float)game.Component("MainCamera", "MainCamera").transform.position.x - (float)game.Component("CircleSun", "Sun").transform.position.x, -1f, 1f);
         Assert.Empty(game.Errors);
     }
 

@@ -55,6 +55,7 @@ public class ProgressTests
     [InlineData(50, "1/3", 50f)]     // less than the countdown left: no sun
     [InlineData(1250, "3/3", 50f)]   // 100 + 600 + 550: two suns, 550 s into the next
     [InlineData(5000, "3/3", 500f)]  // many: capped at the maximum
+    [InlineData(100000, "3/3", 300f)] // more restore times than a small count holds
     public void TimeAwayGivesSunsAtTheStart(int awaySeconds, string suns, float countdown)
     {
         string now;   // the game's own clock, as a session that went to the background now saved it
@@ -83,6 +84,8 @@ public class ProgressTests
         game.Run("resume");
         Assert.Contains("\"2/3\"", game.Run("text Suns"));
         Assert.InRange(Countdown(game), left - 100 - 1, left - 100 + 1);
+        game.Run("resume"); // a second unpause counts the same time away once only
+        Assert.Contains("\"2/3\"", game.Run("text Suns"));
     }
 
     [Fact]

@@ -128,6 +128,18 @@ public class ServiceTests
         Assert.Empty(game.Errors);
     }
 
+    [Theory]
+    [InlineData(23, 0)] // the 24th house
+    [InlineData(24, 1)] // the 25th
+    public void OnlyTheTwentyFifthHouseSetsItsAchievement(int houses, int achieved)
+    {
+        using var game = new GameRun(GameRun.Saved("i FlagCount 2", "i TargetLevel 2", "i HouseCount " + houses));
+        game.Run("wait 3", "tap", "hit stack");
+        Assert.Equal(houses + 1, (int)game.Static("Stats", "houseCount"));
+        Assert.Equal(achieved, (int)game.Static("Stats", "ach25House"));
+        Assert.Empty(game.Errors);
+    }
+
     [Fact]
     public void TheRateWindowOpensTheMarketAndStopsTheReminders()
     {
