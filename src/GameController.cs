@@ -719,8 +719,9 @@ public class GameController : MonoBehaviour {
   }
 
   void RestoreTimeAndLives() {
-    float timeCountedFromLastStart = (float)(GetTs() - lastPlayTs) + (lifeRestoreTimeStart - lifeRestoreTimeCurrent);
-    lastPlayTs = GetTs();
+    double now = GetTs();
+    float timeCountedFromLastStart = (float)(now - lastPlayTs) + (lifeRestoreTimeStart - lifeRestoreTimeCurrent);
+    lastPlayTs = now;
 
     float leftOver = Mathf.Round(timeCountedFromLastStart % lifeRestoreTimeStart);
     sbyte livesFromPreviousLiveLoss = (sbyte)Mathf.Min(timeCountedFromLastStart / lifeRestoreTimeStart, sbyte.MaxValue);

@@ -16,7 +16,6 @@ public class UIIAPWorld : UIDefaultWindow
     protected UnityEngine.UI.Text text5;
     protected override void Awake(){
 		base.Awake ();
-		gameController = GameObject.Find("GameController").GetComponent<GameController>();
 		
 		iap1GO = transform.Find("IAP1").gameObject;
 		iap2GO = transform.Find("IAP2").gameObject;
