@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Forwards every overlap to the GlowingBall on its root object.
+/// Forwards the sun's overlap to the GlowingBall on its root object.
 /// </summary>
 public class GlowingBallTrigger : MonoBehaviour{
     private GlowingBall GlowingBallSC;
