@@ -9,7 +9,7 @@ public class DeleteProgression : MonoBehaviour
     private GameController gc;
     private Text deleteProg;
     private Text replay;
-    private Text button;
+    private Text quit;
     private Text continu;
     private Text watchTuto;
     private Text music;
@@ -26,7 +26,7 @@ public class DeleteProgression : MonoBehaviour
         // and Start throw.
         deleteProg = transform.Find("DeleteProg").Find("Text").GetComponent<Text>();
         replay = transform.Find("Replay").Find("ReplayText").GetComponent<Text>();
-        button = transform.Find("Quit").Find("Text").GetComponent<Text>();
+        quit = transform.Find("Quit").Find("Text").GetComponent<Text>();
         continu = transform.Find("Continu").Find("Text").GetComponent<Text>();
         watchTuto = transform.Find("Tuto").Find("Text").GetComponent<Text>();
         music = transform.Find("Music").Find("Text").GetComponent<Text>();
@@ -38,7 +38,7 @@ public class DeleteProgression : MonoBehaviour
         // Labels and keys do not match by name: Quit shows "menu_quit", Replay shows
         // "menu_previous", and Continu shows "menu_continue".
         deleteProg.text = gc.GetText("menu_restart");
-        button.text = gc.GetText("menu_quit");
+        quit.text = gc.GetText("menu_quit");
         replay.text = gc.GetText("menu_previous");
         continu.text = gc.GetText("menu_continue");
         music.text = gc.GetText("menu_music");

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class HalfPipeTouch : MonoBehaviour
 {
-    private HalfPipe HalfPipeSR;
+    private HalfPipe HalfPipeSC;
 
     private void Start()
     {
-        HalfPipeSR = transform.root.GetComponent<HalfPipe>();
+        HalfPipeSC = transform.root.GetComponent<HalfPipe>();
     }
 
     /// <summary>
@@ -15,6 +15,6 @@ public class HalfPipeTouch : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter2D(Collision2D coll)
     {
-        HalfPipeSR.Triangles(gameObject);
+        HalfPipeSC.Triangles(gameObject);
     }
 }

@@ -28,8 +28,8 @@ public class LightCube : BlockBase, IBlock
     /// </summary>
     void Start()
     {
-        GameObject OB = GameObject.Find("Bird");
-        birdLogic = OB.GetComponent<Bird>();
+        GameObject birdOB = GameObject.Find("Bird");
+        birdLogic = birdOB.GetComponent<Bird>();
         sun = GameObject.Find("CircleSun").GetComponent<Sun>();
     }
 

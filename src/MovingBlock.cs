@@ -103,11 +103,11 @@ public class MovingBlock : BlockBase, IBlock
     private void SetPingpongPosition()
     {
         // SmoothStep eases at both ends, and at time 0 the block sits at moveMaxY.
-        Vector2 go = new Vector2(transform.position.x, Mathf.SmoothStep(moveMaxY, moveMinY, (Mathf.PingPong(timeForPingpong / speedscaleBlock, 1))));
+        Vector2 pos = new Vector2(transform.position.x, Mathf.SmoothStep(moveMaxY, moveMinY, (Mathf.PingPong(timeForPingpong / speedscaleBlock, 1))));
 
         // MovePosition moves the body in the physics step, so the ball collides with the moving
         // block.
-        rb.MovePosition(go);
+        rb.MovePosition(pos);
     }
 
     void FixedUpdate()

@@ -7,14 +7,14 @@ public class MultiBlock_Frag : MonoBehaviour
     bool Hard;
     SpriteRenderer mySpriteRenderer;
     Bird birdLogic;
-    GameObject obj;
+    GameObject lightChild;
     Color StartColor;
 	
 	void Awake()
 	{
 		// Expects a MultiBlock on the hierarchy root, which pooled instances are.
 		mb = this.transform.root.GetComponent<MultiBlock>();
-		obj = this.gameObject.transform.GetChild(0).gameObject;
+		lightChild = this.transform.GetChild(0).gameObject;
 		mySpriteRenderer = GetComponent<SpriteRenderer>();
 		// Captured before the first Regen so the prefab colour can be restored after the black
 		// hard tint.
@@ -74,7 +74,7 @@ public class MultiBlock_Frag : MonoBehaviour
 	public void Regen()
 	{
 		gameObject.SetActive(true);
-		obj.SetActive(true);
+		lightChild.SetActive(true);
 		Hard = false;
 		gameObject.layer = LayerMask.NameToLayer("Default");
 		mySpriteRenderer.sortingOrder = 520;
@@ -89,7 +89,7 @@ public class MultiBlock_Frag : MonoBehaviour
 			if (UnityEngine.Random.Range(1, 10)==1)
 			{
 				Hard = true;
-				obj.SetActive(false);
+				lightChild.SetActive(false);
 				mySpriteRenderer .color = new Color(0, 0, 0, 1);
 				gameObject.layer = LayerMask.NameToLayer("Block");
 				mySpriteRenderer.sortingOrder = 100;
