@@ -18,24 +18,23 @@ public class BlockWater : BlockBase, IBlock {
 	public float speedForce = 0.0001f;
 	private GameObject goWater;
 	private float height;
-	private Collider2D coll1;
-	private Collider2D coll2;
+	private Collider2D waterColl;
+	private Collider2D floorColl;
 
 	private void Awake(){
 		SetBasics ();
 		goWater = transform.Find ("Water").gameObject;
 		goFloor = transform.Find ("WaterFloor").gameObject;
-		coll1 = goWater.GetComponent<Collider2D> ();
-		coll2 = goFloor.GetComponent<Collider2D> ();
-		selfColl = coll2;
-		MainTransform = goWater.transform;
+		waterColl = goWater.GetComponent<Collider2D> ();
+		floorColl = goFloor.GetComponent<Collider2D> ();
+		selfColl = floorColl;
 		MainTransform = goWater.transform;
 	} 
 
 	public override void LoadComponents(){
 		// Measured before Initialize applies the new scales, so it reflects the sizes the children
 		// had at that moment.
-		height = coll1.bounds.size.y + coll2.bounds.size.y;
+		height = waterColl.bounds.size.y + floorColl.bounds.size.y;
 		base.LoadComponents ();
 	}
 	
