@@ -472,12 +472,12 @@ public class GameController : MonoBehaviour {
     controlButtonOB = GameObject.Find("/Canvas/ControlButton");
     controlButton = controlButtonOB.GetComponent<ControlButton>();
 
-    var template = GameObject.Find("BlockPool");
+    var blockPoolGO = GameObject.Find("BlockPool");
     this.animatorFlag = GameObject.Find("FlagProgression").GetComponent<Animator>();
     this.flagText = GameObject.Find("FlagProgression").GetComponent<Text>();
     this.sunsBox = GameObject.Find("Suns");
     this.sunsText = sunsBox.GetComponent<Text>();
-    this.videoWatchButton = GameObject.Find("GainSun").gameObject;
+    this.videoWatchButton = GameObject.Find("GainSun");
 
     var globalGO = GameObject.Find("GlobalGO");
     if (globalGO == null) {
@@ -585,13 +585,13 @@ public class GameController : MonoBehaviour {
 
     this.ExpandGameStory(GameStory.gameStoryFull);
 
-    if(template == null) {
-      template = UnityEngine.Object.Instantiate(this.poolPrefab) as GameObject;
-      template.name = "BlockPool";
-      template.GetComponent<BlockPool>().InstantLoad();
+    if(blockPoolGO == null) {
+      blockPoolGO = UnityEngine.Object.Instantiate(this.poolPrefab) as GameObject;
+      blockPoolGO.name = "BlockPool";
+      blockPoolGO.GetComponent<BlockPool>().InstantLoad();
     }
 
-    blockPool = template.GetComponent<BlockPool>();
+    blockPool = blockPoolGO.GetComponent<BlockPool>();
     blockPool.LinkGc(this);
     blockPool.LinkTakeGhostParticle();
 
@@ -818,8 +818,7 @@ public class GameController : MonoBehaviour {
   }
 
   public bool IsHardPaused() {
-    bool pauseMatch = true;
-    return (this.hardPause == pauseMatch);
+    return this.hardPause;
   }
 
   void ResumeAfterLevelOut(){
@@ -1804,8 +1803,7 @@ public class GameController : MonoBehaviour {
 
 
   public float GetSkipBlockDifficulty(){
-    float nDiff = Mathf.Clamp(chanceSkipBlock + difficulty/50f, 0f, chanceSkipBlockMax);
-    return nDiff;
+    return Mathf.Clamp(chanceSkipBlock + difficulty/50f, 0f, chanceSkipBlockMax);
   }
 
 
