@@ -104,7 +104,6 @@ public class BasicBlock : BlockBase, IBlock
     {
 
 		numberOfTouched++;
-		int b = numberOfTouched;
 
 		// Every touch plays a random sound, whatever the count.
 		gController.soundManager.PlayRandomSound ();

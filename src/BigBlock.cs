@@ -72,7 +72,6 @@ public class BigBlock : BlockBase, IBlock
     {
 
 		numberOfTouched++;
-		int b = numberOfTouched;
 
 		// Every touch plays a random sound.
 		gController.soundManager.PlayRandomSound ();

@@ -107,10 +107,9 @@ public class BlackBlock : BlockBase, IBlock
 
 
 
-		int b = numberOfTouched;
 		// From state 0 the triangle is sure to come by the fifth touch. That touch fails the
 		// below-5 check and lands on case 5.
-		switch (b) {
+		switch (numberOfTouched) {
 
 			case 5: 
 				animator.Play ("UpTriangle", -1, 0f);

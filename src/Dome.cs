@@ -37,7 +37,7 @@ public class Dome : BlockBase, IBlock
         CircleAntenna2 = transform.Find("Main/CircleAntenna2");
         CircleAntenna3 = transform.Find("Main/CircleAntenna3");
 
-        animator = this.gameObject.GetComponent<Animator>();
+        animator = GetComponent<Animator>();
 
         goMain = transform.Find("Main").gameObject;
 

@@ -52,7 +52,7 @@ public class FlyingFace: BlockBase, IBlock {
 		
 		childSwitch = this.transform.Find ("Main/CircleNEW512");
 		
-		animator = this.gameObject.GetComponent<Animator> ();
+		animator = this.GetComponent<Animator> ();
 		
 		Head = transform.Find ("Main/CircleNEW512").gameObject;
 		ThirdEyeTop = this.transform.Find ("Main/CircleNEW512/ThirdEyeTop");

@@ -104,7 +104,7 @@ public class FlyingIceCube: BlockBase, IBlock
 
 		void IBlock.SetTouchCount (int touchCountParam)
 		{
-				SetTouchCount (touchCountParam); ;
+				SetTouchCount (touchCountParam);
 		}
 
 		Collider2D IBlock.GetCollider ()

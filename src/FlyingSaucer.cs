@@ -86,7 +86,7 @@ public class FlyingSaucer : BlockBase, IBlock {
     }
 
     void IBlock.SetTouchCount(int touchCountParam) {
-        SetTouchCount(touchCountParam); ;
+        SetTouchCount(touchCountParam);
     }
 
     Collider2D IBlock.GetCollider() {

@@ -137,7 +137,7 @@ public class FlyingSquare: BlockBase, IBlock
 
 	void IBlock.SetTouchCount (int touchCountParam)
 	{
-		SetTouchCount (touchCountParam); ;
+		SetTouchCount (touchCountParam);
 	}
 
 	Collider2D IBlock.GetCollider ()

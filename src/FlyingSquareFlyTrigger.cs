@@ -13,8 +13,7 @@ public class FlyingSquareFlyTrigger: MonoBehaviour
 	
 	void Start ()
 	{
-		Transform root = this.transform.root;
-		FlyingSquareAN = root.GetComponent<Animator> ();
+		FlyingSquareAN = this.transform.root.GetComponent<Animator> ();
 		
 		gameController = GameObject.Find ("GameController").GetComponent<GameController> ();
 		

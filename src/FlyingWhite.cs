@@ -87,7 +87,7 @@ public class FlyingWhite : BlockBase, IBlock {
     }
 
     void IBlock.SetTouchCount(int touchCountParam) {
-        SetTouchCount(touchCountParam); ;
+        SetTouchCount(touchCountParam);
     }
 
     Collider2D IBlock.GetCollider() {

@@ -9,7 +9,7 @@ public class Harp : MonoBehaviour
     {
         // Expects a BlockBase on the hierarchy root.
         parentBlock = transform.root.gameObject.GetComponent<BlockBase>();
-        Anim = gameObject.transform.gameObject.GetComponent<Animator>();
+        Anim = GetComponent<Animator>();
     }
 
     /// <summary>

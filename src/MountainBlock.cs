@@ -50,7 +50,7 @@ public class MountainBlock : BlockBase, IBlock
 
     public void SetPos(float x, float y)
     {
-        transform.position = position = (Vector2)new Vector2(x, y);
+        transform.position = position = new Vector2(x, y);
         // Sets Main's y from the floor plus localScale.y/200. A height of 100 puts it 0.5 above
         // floorposition.
         goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200);

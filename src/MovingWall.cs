@@ -38,7 +38,7 @@ public class MovingWall : BlockBase, IBlock
 
     public void SetPos(float x, float y)
     {
-        transform.position = position = (Vector2)new Vector2(x, y);
+        transform.position = position = new Vector2(x, y);
         // Same placement as the mountain, with Main's y at floorposition plus localScale.y/200.
         goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200);
     }

@@ -11,8 +11,6 @@ public class NativeReviewRequest {
 	/// </summary>
 	public static float GetOsVersion() {
 
-		float ret = 0.0f;
-
-		return ret;
+		return 0.0f;
 	}
 }

@@ -55,7 +55,7 @@ public class RedDown : BlockBase, IBlock
 
         transform.position = position = new Vector2(x, y);
 
-        goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200); ;
+        goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200);
 
         LeftEye.transform.localScale = new Vector2(LeftEye.transform.localScale.x, LeftEye.transform.localScale.x * (goMain.transform.localScale.x / goMain.transform.localScale.y));
         RightEye.transform.localScale = new Vector2(RightEye.transform.localScale.x, RightEye.transform.localScale.x * (goMain.transform.localScale.x / goMain.transform.localScale.y));

@@ -13,7 +13,6 @@ public class RigidBodyMoveWrapper : MonoBehaviour
 
     void Update()
     {
-        Vector2 myVector = new Vector2(rb.position.x, movePos.y);
-        rb.MovePosition(myVector);
+        rb.MovePosition(new Vector2(rb.position.x, movePos.y));
     }
 }

@@ -65,7 +65,7 @@ public class Roger : BlockBase, IBlock
         transform.position = position = new Vector2(x, y);
 
 
-        goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200); ;
+        goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200);
 
     }
 

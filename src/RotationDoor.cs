@@ -39,7 +39,7 @@ public class RotationDoor : BlockBase, IBlock
         transform.position = position = new Vector2(x, y);
 
 
-        goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200); ;
+        goMain.transform.position = new Vector2(goMain.transform.position.x, floorposition + goMain.transform.localScale.y / 200);
 
     }
 

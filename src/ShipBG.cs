@@ -16,7 +16,7 @@ public class ShipBG : MonoBehaviour {
     void Start () {
         sun = GameObject.Find("CircleSun");
         Flying = false;
-        animator = this.gameObject.GetComponent<Animator>();
+        animator = GetComponent<Animator>();
         animator.cullingMode = AnimatorCullingMode.AlwaysAnimate;
         initialize();
     }

@@ -6,7 +6,7 @@ public class Sky : MonoBehaviour {
     public int numberOfTouched;
 
     void Start () {
-        sun = GameObject.Find("CircleSun").gameObject;
+        sun = GameObject.Find("CircleSun");
     }
 
     void Update()

@@ -21,7 +21,7 @@ public class SqueezBlock : BlockBase, IBlock{
         SetBasics();
         this.goMain = transform.Find("Main").gameObject;
         this.MainTransform = goMain.transform;
-        this.selfColl = (goMain).GetComponent<Collider2D>();
+        this.selfColl = goMain.GetComponent<Collider2D>();
 
         this.animator = goMain.GetComponent<Animator>();
         // Animation stops entirely while the block is off screen.
