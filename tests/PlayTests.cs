@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 3 to 8 of JOBS.md, each played through the host's commands.</summary>
+/// <summary>Launch, bounces, levels, checkpoints, powers and death, each played through the host's commands.</summary>
 public class PlayTests
 {
     /// <summary>The live objects the level generator took out of the pool under this type.</summary>

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Reflection;
 using Xunit;
 
-/// <summary>Jobs 9, 11, 12, 13 and 14: suns that come back, the options menu and what is kept between runs.</summary>
+/// <summary>Progress: suns that come back, the options menu and what is kept between runs.</summary>
 public class ProgressTests
 {
     static float Countdown(GameRun game) => game.Component("GameController", "GameController").lifeRestoreTimeCurrent;

@@ -13,7 +13,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Jobs 2, 10 and 16 to 20 of JOBS.md: language, videos, scores, rating, shop, links and telemetry.</summary>
+/// <summary>Services: language, videos, scores, rating, shop, links and telemetry.</summary>
 public class ServiceTests
 {
     static readonly string[] AtCheckpoint1 = { "i FlagCount 1", "i TargetLevel 1" };

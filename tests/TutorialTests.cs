@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 15: the tutorial's boxes, each once, the game paused while one shows, its prefs.</summary>
+/// <summary>The tutorial's boxes, each once, the game paused while one shows, its prefs.</summary>
 public class TutorialTests
 {
     static bool Shown(GameRun game, string box) => game.Run("text tutorial/" + box).Contains("(shown)");
