@@ -28,8 +28,7 @@ public class LightCube : BlockBase, IBlock
     /// </summary>
     void Start()
     {
-        GameObject birdOB = GameObject.Find("Bird");
-        birdLogic = birdOB.GetComponent<Bird>();
+        birdLogic = GameObject.Find("Bird").GetComponent<Bird>();
         sun = GameObject.Find("CircleSun").GetComponent<Sun>();
     }
 

@@ -24,8 +24,7 @@ public class MultiBlock_Frag : MonoBehaviour
 	
 	// ищем птицу и Солнце
 	void Start () {
-		GameObject bird = GameObject.Find("Bird");
-		birdLogic = bird.GetComponent<Bird>();
+		birdLogic = GameObject.Find("Bird").GetComponent<Bird>();
 		
 		sun = GameObject.Find( "CircleSun").GetComponent<Sun>();
 	}
