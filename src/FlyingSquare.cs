@@ -31,7 +31,7 @@ public class FlyingSquare: BlockBase, IBlock
 		goMain = this.transform.Find ("Main").gameObject;
 		selfColl = goMain.GetComponent<Collider2D> ();
 		
-		animator = this.gameObject.GetComponent<Animator>();
+		animator = this.GetComponent<Animator>();
 		animator.cullingMode = AnimatorCullingMode.CullCompletely;
 	}
 	
