@@ -91,7 +91,7 @@ public class LevelRulesTests
     public void ARestartClearsFuelAndTheWaitingBackAndControlNeedsFuel()
     {
         using var game = new GameRun(GameRun.Saved("i FlagCount 5", "i TargetLevel 5"));
-        game.Run("wait 3", "tap", "hit LightCube", "hit Back", "hit Back", "hit Block side", "wait 10");
+        game.Run("wait 3", "tap", "hit LightCube", "hit Back", "hit Back", "hit /StarDust/Floor", "wait 10");
         var sun = game.Component("CircleSun", "Sun");
 
         Assert.Equal(0f, (float)sun.currentControlTime);
